@@ -1,0 +1,123 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text.RegularExpressions;
+using Microsoft.Win32;
+
+using CommonLib;
+
+namespace CGIServer
+{
+    public static class WebViewerSetting
+    {
+        static String WebServiceName = "CGI_webserver";
+        static String ConfName = "CGI_webserver.conf";
+
+        public static void StopService()
+        {
+            Process p = new Process();
+            p.StartInfo.FileName = "cmd";
+            // Runs without waiting, so the service may still be stopping when this returns.
+            p.StartInfo.Arguments = "/c NET stop " + WebServiceName;
+            p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+            p.Start();
+        }
+
+        public static void StartService()
+        {
+            
+            Process p = new Process();
+            p.StartInfo.FileName = "cmd";
+            p.StartInfo.Arguments = "/c NET start " + WebServiceName;
+            p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+            p.Start();   // 프로세스 시작
+        }
+
+        private static String GetApachPath()
+        {
+            try
+            {
+                // Looks under one fixed registry key; any other install leaves the path empty.
+                using (RegistryKey key = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Apache Software Foundation\\Apache\\2.2.17"))
+                {
+                    if (key != null)
+                    {
+                        String path = (String)key.GetValue("ServerRoot");
+                        return path;
+                    }
+                    else
+                    {
+                        // With an empty root the conf path turns into "\conf\CGI_webserver.conf",
+                        // relative to the current drive.
+                        return "";
+                    }
+                }
+            }
+            catch (System.Exception)
+            {
+                return "";
+            }
+
+        }
+        public static int GetMGConfigHttpPort()
+        {
+            // 4512 is used when the config has no HttpPort entry.
+            int nHttpPort = SystemConfig.GetValue("HttpPort", 4512);
+            return nHttpPort;
+        }
+        public static int GetHTTPPort()
+        {
+            String ApachPath = GetApachPath();
+            ApachPath = ApachPath + "\\conf\\" + ConfName;
+            return GetHTTPPort(ApachPath);
+        }
+        public static bool SetHTTPPort(int port)
+        {
+            String ApachPath = GetApachPath();
+            ApachPath = ApachPath + "\\conf\\" + ConfName;
+            return SetHTTPPort(ApachPath, port);
+        }
+        private static int GetHTTPPort(String path)
+        {
+            try
+            {
+                String apachFilestr = File.ReadAllText(path);
+                // Requires Listen to follow a CRLF, so a Listen on the file's first line or after
+                // a bare LF is not found. No match makes the conversion throw, and -1 is returned.
+                Match match = Regex.Match(apachFilestr, "\\r\\nListen \\d*");
+                String strHTTPPort = match.Value.Replace("\r\nListen", "");
+                return Convert.ToInt32(strHTTPPort);
+            }
+            catch (System.Exception)
+            {
+                return -1;
+            }
+
+        }
+        private static bool SetHTTPPort(String path, int port)
+        {
+            try
+            {
+                String apachFilestr = File.ReadAllText(path);
+                // Replaces every such Listen line with the same port and writes the file back even
+                // when nothing matched, still returning true.
+                apachFilestr = Regex.Replace(apachFilestr, "\\r\\nListen \\d*", String.Format("\r\nListen {0}", port));
+                File.WriteAllText(path, apachFilestr);
+                return true;
+            }
+            catch (System.Exception)
+            {
+                return false;
+            }
+           
+        }
+        public static bool IsRunningWin32Service()
+        {
+            return IsRunningWin32Service(WebServiceName);
+        }
+        public static bool IsRunningWin32Service(String strServiceName)
+        {
+            return false;
+        }
+    }
+}

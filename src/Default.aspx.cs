@@ -6,8 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using CommonLib;
-using DllMediaMan;
-using LogLib;
 using System.Web.Configuration;
 
 namespace CGIServer

@@ -34,12 +34,12 @@ namespace CGIServer.Utility
                                                ref int day,
                                                ref int nDst)
         {
-            // The 8-digit form leaves nDst unchanged, unlike the 6-digit form, which sets it to 0.
             if (dateString.Length == 8)
             {
                 year = Convert.ToInt32(dateString.Substring(0, 4));
                 month = Convert.ToInt32(dateString.Substring(4, 2));
                 day = Convert.ToInt32(dateString.Substring(6, 2));
+                nDst = 0;
                 return true;
             }
             else if (dateString.Length == 9)

@@ -117,6 +117,23 @@ namespace CGIServer
         }
         public static bool IsRunningWin32Service(String strServiceName)
         {
+            // NET start alone lists the started services, one a line.
+            Process p = new Process();
+            p.StartInfo.FileName = "cmd";
+            p.StartInfo.Arguments = "/c NET start";
+            p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+            p.StartInfo.UseShellExecute = false;
+            p.StartInfo.RedirectStandardOutput = true;
+            p.Start();
+            String output = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            foreach (String line in output.Split(new[] { '\r', '\n' }))
+            {
+                if (String.Equals(line.Trim(), strServiceName, StringComparison.OrdinalIgnoreCase))
+                {
+                    return true;
+                }
+            }
             return false;
         }
     }

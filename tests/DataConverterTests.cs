@@ -39,29 +39,13 @@ namespace CGIServer.Tests
             ResSearchTime res = DataConverter.ConvertSearchTime(search);
 
             Assert.Equal("SearchTime", res.TypeName);
-            Assert.Equal(search.Uuid, res.Uuid);
-            Assert.Equal(search.ParentUuid, res.ParentUuid);
+            Assert.Equal(new object[] { search.Uuid, search.ParentUuid, search.m_nStreamType, search.m_nRecType, search.m_nIVEvtType, search.m_tStart, search.m_tEnd, 4 },
+                         new object[] { res.Uuid, res.ParentUuid, res.m_nStreamType, res.m_nRecType, res.m_nIVEvtType, res.m_tStart, res.m_tEnd, res.m_nTrackID });
             Assert.Equal(search.m_lstCamUuid, res.m_lstCamUuid);
             Assert.NotSame(search.m_lstCamUuid, res.m_lstCamUuid);
-            Assert.Equal(search.m_nStreamType, res.m_nStreamType);
-            Assert.Equal(search.m_nRecType, res.m_nRecType);
-            Assert.Equal(search.m_nIVEvtType, res.m_nIVEvtType);
-            Assert.Equal(search.m_tStart, res.m_tStart);
-            Assert.Equal(search.m_tEnd, res.m_tEnd);
-            Assert.Equal(4, res.m_nTrackID);
             Assert.Equal("10010", res.m_strCalendar);
-            Assert.Equal(2, res.m_lstRecData.Count);
-            for (int i = 0; i < 2; i++)
-            {
-                SearchTime.Record rec = search.m_lstRecData[i];
-                ResSearchTime.Record resRec = res.m_lstRecData[i];
-                Assert.Equal(rec.m_CamUuid, resRec.m_CamUuid);
-                Assert.Equal(rec.m_nRecType, resRec.m_nRecType);
-                Assert.Equal(rec.m_nIVEvtType, resRec.m_nIVEvtType);
-                Assert.Equal(rec.m_tStart, resRec.m_tStart);
-                Assert.Equal(rec.m_tEnd, resRec.m_tEnd);
-                Assert.Equal(rec.m_nTrackID, resRec.m_nTrackID);
-            }
+            Assert.Equal(search.m_lstRecData.ConvertAll(r => new object[] { r.m_CamUuid, r.m_nRecType, r.m_nIVEvtType, r.m_tStart, r.m_tEnd, r.m_nTrackID }),
+                         res.m_lstRecData.ConvertAll(r => new object[] { r.m_CamUuid, r.m_nRecType, r.m_nIVEvtType, r.m_tStart, r.m_tEnd, r.m_nTrackID }));
 
             Assert.Null(DataConverter.ConvertSearchTime(null));
         }

@@ -7,23 +7,25 @@ namespace CGIServer.Tests
 {
     public class UtilityTests
     {
-        [Fact]
-        public void ParseDateStringReadsEachFormAndRefusesOtherLengths()
+        [Theory]
+        [InlineData("20120501", 2012, 5, 1, 0)]
+        [InlineData("20120601Z", 2012, 6, 1, 1)]
+        [InlineData("130702", 13, 7, 2, 0)]
+        [InlineData("140803z", 14, 8, 3, 1)]
+        [InlineData("150904x", 15, 9, 4, 0)]
+        public void ParseDateStringReadsEachForm(string text, int y, int m, int d, int dst)
         {
             int year = 0, month = 0, day = 0, nDst = 7;
-            Assert.True(Utility.Utility.ParseDateString("20120501", ref year, ref month, ref day, ref nDst));
-            Assert.Equal(new[] { 2012, 5, 1, 0 }, new[] { year, month, day, nDst });
-            Assert.True(Utility.Utility.ParseDateString("20120601Z", ref year, ref month, ref day, ref nDst));
-            Assert.Equal(new[] { 2012, 6, 1, 1 }, new[] { year, month, day, nDst });
-            Assert.True(Utility.Utility.ParseDateString("130702", ref year, ref month, ref day, ref nDst));
-            Assert.Equal(new[] { 13, 7, 2, 0 }, new[] { year, month, day, nDst });
-            Assert.True(Utility.Utility.ParseDateString("140803z", ref year, ref month, ref day, ref nDst));
-            Assert.Equal(new[] { 14, 8, 3, 1 }, new[] { year, month, day, nDst });
-            Assert.True(Utility.Utility.ParseDateString("150904x", ref year, ref month, ref day, ref nDst));
-            Assert.Equal(new[] { 15, 9, 4, 0 }, new[] { year, month, day, nDst });
+            Assert.True(Utility.Utility.ParseDateString(text, ref year, ref month, ref day, ref nDst));
+            Assert.Equal(new[] { y, m, d, dst }, new[] { year, month, day, nDst });
+        }
 
+        [Fact]
+        public void ParseDateStringRefusesOtherLengthsLeavingTheDate()
+        {
+            int year = 1, month = 2, day = 3, nDst = 4;
             Assert.False(Utility.Utility.ParseDateString("20120", ref year, ref month, ref day, ref nDst));
-            Assert.Equal(new[] { 15, 9, 4, 0 }, new[] { year, month, day, nDst });
+            Assert.Equal(new[] { 1, 2, 3, 4 }, new[] { year, month, day, nDst });
         }
 
         [Fact]

@@ -13,7 +13,7 @@ namespace SMAuthentication
 
     public static class SMAuthenticationService
     {
-        static readonly Dictionary<string, string> sessions = new Dictionary<string, string>();
+        static readonly HashSet<string> sessions = new HashSet<string>();
 
         public static LoginResponse Login(string address, int port, string id, string password)
         {
@@ -31,7 +31,7 @@ namespace SMAuthentication
                 if (account == id + ":" + password)
                 {
                     string sessionId = Guid.NewGuid().ToString("N");
-                    lock (sessions) { sessions[sessionId] = id; }
+                    lock (sessions) { sessions.Add(sessionId); }
                     return sessionId;
                 }
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;
@@ -15,6 +16,8 @@ namespace CGIServer
         public string strCameraUid = "";
         private static string SMAddress = WebConfigurationManager.AppSettings["smAddress"];
         private static int SMPort = Convert.ToInt32(WebConfigurationManager.AppSettings["port"]);
+        // A link is taken only this many minutes either side of the time it carries, so an old one can't be used again.
+        private const int LinkMinutes = 5;
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -68,7 +71,10 @@ namespace CGIServer
                 var stringId = decId[0].ToString();
                 var stringPw = decPw[0].ToString();
 
-                if (strDecypted_cgiTime.Equals(decId[1].ToString()) && strDecypted_cgiTime.Equals(decPw[1].ToString()))
+                DateTime linkTime;
+                if (strDecypted_cgiTime.Equals(decId[1].ToString()) && strDecypted_cgiTime.Equals(decPw[1].ToString()) &&
+                    DateTime.TryParseExact(strDecypted_cgiTime, "yyyyMMddHHmmss", CultureInfo.InvariantCulture, DateTimeStyles.None, out linkTime) &&
+                    Math.Abs((DateTime.Now - linkTime).TotalMinutes) <= LinkMinutes)
                 {
                     if (townyVersion != "v1.13")
                     {

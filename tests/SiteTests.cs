@@ -49,7 +49,7 @@ namespace CGIServer.Tests
     public class SiteTests : IClassFixture<SiteFixture>
     {
         const string Key = "000102030405060708090a0b0c0d0e0f", IV = "0f0e0d0c0b0a09080706050403020100";
-        const string Time = "20261213093000";
+        static readonly string Time = DateTime.Now.ToString("yyyyMMddHHmmss");
 
         static byte[] Hex(string hex)
         {
@@ -131,9 +131,12 @@ namespace CGIServer.Tests
         }
 
         [Fact]
-        public void TimesThatDoNotMatchAreRefused()
+        public void TimesThatDoNotMatchOrAreOldAreRefused()
         {
             AssertRedirectsWith(SignIn("cam-7", Encrypt("viewer," + Time), Encrypt("secret,20261213093001"), Encrypt(Time)),
+                "Invalid Time information");
+            string old = DateTime.Now.AddMinutes(-6).ToString("yyyyMMddHHmmss");
+            AssertRedirectsWith(SignIn("cam-7", Encrypt("viewer," + old), Encrypt("secret," + old), Encrypt(old)),
                 "Invalid Time information");
         }
 

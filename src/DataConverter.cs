@@ -97,6 +97,7 @@ namespace CGIServer
                         var codecInfo = videoProfileInfo.m_VideoGetInfo.m_lstCodecInfo[0];
                         if (codecInfo.m_lstResolutionInfo != null &&
                             codecInfo.m_lstResolutionInfo.Count > 0 &&
+                            codecInfo.m_nResolutionValue > 0 &&
                             codecInfo.m_lstResolutionInfo.Count > codecInfo.m_nResolutionValue - 1)
                         {
                             resVideoProfileInfo.Width = codecInfo.m_lstResolutionInfo[codecInfo.m_nResolutionValue - 1].m_nWidth; 
@@ -142,6 +143,7 @@ namespace CGIServer
                     resVideoProfileInfo.VideoCodec = codecInfo.m_CodecType; 
                     if (codecInfo.m_lstResolutionInfo != null &&
                         codecInfo.m_lstResolutionInfo.Count > 0 &&
+                        codecInfo.m_nResolutionValue > 0 &&
                         codecInfo.m_lstResolutionInfo.Count > codecInfo.m_nResolutionValue - 1)
                     {
                         resVideoProfileInfo.Width = codecInfo.m_lstResolutionInfo[codecInfo.m_nResolutionValue - 1].m_nWidth; 

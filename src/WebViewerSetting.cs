@@ -12,25 +12,31 @@ namespace CGIServer
     {
         static String WebServiceName = "CGI_webserver";
         static String ConfName = "CGI_webserver.conf";
+        // A Listen line, whether the file's lines end in CRLF or LF.
+        static String ListenPattern = "(?m)^Listen \\d*";
 
         public static void StopService()
         {
-            Process p = new Process();
-            p.StartInfo.FileName = "cmd";
-            // Runs without waiting, so the service may still be stopping when this returns.
-            p.StartInfo.Arguments = "/c NET stop " + WebServiceName;
-            p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-            p.Start();
+            using (Process p = new Process())
+            {
+                p.StartInfo.FileName = "cmd";
+                // Runs without waiting, so the service may still be stopping when this returns.
+                p.StartInfo.Arguments = "/c NET stop " + WebServiceName;
+                p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                p.Start();
+            }
         }
 
         public static void StartService()
         {
             
-            Process p = new Process();
-            p.StartInfo.FileName = "cmd";
-            p.StartInfo.Arguments = "/c NET start " + WebServiceName;
-            p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-            p.Start();   // 프로세스 시작
+            using (Process p = new Process())
+            {
+                p.StartInfo.FileName = "cmd";
+                p.StartInfo.Arguments = "/c NET start " + WebServiceName;
+                p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                p.Start();   // 프로세스 시작
+            }
         }
 
         private static String GetApachPath()
@@ -82,10 +88,9 @@ namespace CGIServer
             try
             {
                 String apachFilestr = File.ReadAllText(path);
-                // Requires Listen to follow a CRLF, so a Listen on the file's first line or after
-                // a bare LF is not found. No match makes the conversion throw, and -1 is returned.
-                Match match = Regex.Match(apachFilestr, "\\r\\nListen \\d*");
-                String strHTTPPort = match.Value.Replace("\r\nListen", "");
+                // No match makes the conversion throw, and -1 is returned.
+                Match match = Regex.Match(apachFilestr, ListenPattern);
+                String strHTTPPort = match.Value.Replace("Listen", "");
                 return Convert.ToInt32(strHTTPPort);
             }
             catch (System.Exception)
@@ -99,9 +104,13 @@ namespace CGIServer
             try
             {
                 String apachFilestr = File.ReadAllText(path);
-                // Replaces every such Listen line with the same port and writes the file back even
-                // when nothing matched, still returning true.
-                apachFilestr = Regex.Replace(apachFilestr, "\\r\\nListen \\d*", String.Format("\r\nListen {0}", port));
+                // Replaces every such Listen line with the same port; with none the file is left
+                // as it is and false is returned.
+                if (!Regex.IsMatch(apachFilestr, ListenPattern))
+                {
+                    return false;
+                }
+                apachFilestr = Regex.Replace(apachFilestr, ListenPattern, String.Format("Listen {0}", port));
                 File.WriteAllText(path, apachFilestr);
                 return true;
             }
@@ -118,15 +127,18 @@ namespace CGIServer
         public static bool IsRunningWin32Service(String strServiceName)
         {
             // NET start alone lists the started services, one a line.
-            Process p = new Process();
-            p.StartInfo.FileName = "cmd";
-            p.StartInfo.Arguments = "/c NET start";
-            p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-            p.StartInfo.UseShellExecute = false;
-            p.StartInfo.RedirectStandardOutput = true;
-            p.Start();
-            String output = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
+            String output;
+            using (Process p = new Process())
+            {
+                p.StartInfo.FileName = "cmd";
+                p.StartInfo.Arguments = "/c NET start";
+                p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                p.StartInfo.UseShellExecute = false;
+                p.StartInfo.RedirectStandardOutput = true;
+                p.Start();
+                output = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+            }
             foreach (String line in output.Split(new[] { '\r', '\n' }))
             {
                 if (String.Equals(line.Trim(), strServiceName, StringComparison.OrdinalIgnoreCase))

@@ -13,10 +13,8 @@ namespace CGIServer.Utility
         {
             if (name == null || password == null || realm == null || nonce == null || uri == null) { return null; }
             string H_A1 = string.Format("{0}:{1}:{2}", name, realm, password);
-            string qop  = nonce;  
             string H_A2 = string.Format("{0}:{1}", command, uri);
-            string decodedText = EncodeMD5(EncodeMD5(H_A1) + ":" + qop + ":" + EncodeMD5(H_A2));
-            return decodedText;
+            return EncodeMD5(EncodeMD5(H_A1) + ":" + nonce + ":" + EncodeMD5(H_A2));
         }
 
         /// <summary>
@@ -29,8 +27,7 @@ namespace CGIServer.Utility
             if (name == null || password == null || realm == null || nonce == null || uri == null) { return null; }
             string H_A1 = string.Format("{0}:{1}:{2}", name, realm, password);
             string H_A2 = string.Format("{0}:{1}", command, uri);
-            string decodedText = EncodeMD5(EncodeMD5(H_A1) + ":" + nonce + ":" + nc + ":" + cnonce + ":" + qop + ":" + EncodeMD5(H_A2));
-            return decodedText;
+            return EncodeMD5(EncodeMD5(H_A1) + ":" + nonce + ":" + nc + ":" + cnonce + ":" + qop + ":" + EncodeMD5(H_A2));
         }
 
         public static bool VerifyDigestAuthEncodedText(string encodedText, string name, string password, string realm, string nonce, string command, string uri)
@@ -39,11 +36,11 @@ namespace CGIServer.Utility
 
             string H_A1 = string.Format("{0}:{1}:{2}", name, realm, password);
             string H_A2 = string.Format("{0}:{1}", command, uri);
-            string decodedText = EncodeMD5(EncodeMD5(H_A1) + ":" + nonce + ":" + EncodeMD5(H_A2));
+            string expectedText = EncodeMD5(EncodeMD5(H_A1) + ":" + nonce + ":" + EncodeMD5(H_A2));
 
             // Match is exact and case-sensitive, so the caller must send lowercase hex as
             // EncodeMD5 produces.
-            if(encodedText.Equals(decodedText)) return true;
+            if(encodedText.Equals(expectedText)) return true;
             else return false;
         }
 

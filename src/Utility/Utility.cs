@@ -48,7 +48,7 @@ namespace CGIServer.Utility
                 month = Convert.ToInt32(dateString.Substring(4, 2));
                 day = Convert.ToInt32(dateString.Substring(6, 2));
                 
-                String strDst = Convert.ToString(dateString.Substring(8, 1));
+                String strDst = dateString.Substring(8, 1);
                 if (strDst == "z" || strDst == "Z")
                 {
                     nDst = 1;
@@ -75,7 +75,7 @@ namespace CGIServer.Utility
                 month = Convert.ToInt32(dateString.Substring(2, 2));
                 day = Convert.ToInt32(dateString.Substring(4, 2));
 
-                String strDst = Convert.ToString(dateString.Substring(6, 1));
+                String strDst = dateString.Substring(6, 1);
                 if (strDst == "z" || strDst == "Z")
                 {
                     nDst = 1;

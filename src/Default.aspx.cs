@@ -68,18 +68,17 @@ namespace CGIServer
 
                 var decId = strDecypted_id.Split(',');
                 var decPw = strDecypted_pw.Split(',');
-                var stringId = decId[0].ToString();
-                var stringPw = decPw[0].ToString();
+                var stringId = decId[0];
+                var stringPw = decPw[0];
 
                 DateTime linkTime;
-                if (strDecypted_cgiTime.Equals(decId[1].ToString()) && strDecypted_cgiTime.Equals(decPw[1].ToString()) &&
+                if (strDecypted_cgiTime.Equals(decId[1]) && strDecypted_cgiTime.Equals(decPw[1]) &&
                     DateTime.TryParseExact(strDecypted_cgiTime, "yyyyMMddHHmmss", CultureInfo.InvariantCulture, DateTimeStyles.None, out linkTime) &&
                     Math.Abs((DateTime.Now - linkTime).TotalMinutes) <= LinkMinutes)
                 {
                     if (townyVersion != "v1.13")
                     {
-                        var login = new SMAuthentication.LoginResponse();
-                        login = SMAuthentication.SMAuthenticationService.Login(Default.SMAddress, Default.SMPort, stringId, stringPw);
+                        var login = SMAuthentication.SMAuthenticationService.Login(Default.SMAddress, Default.SMPort, stringId, stringPw);
 
                         if (string.IsNullOrEmpty(login.SessionId))
                         {

@@ -39,7 +39,7 @@ namespace CGIServer
             }
         }
 
-        private static String GetApachPath()
+        private static String GetApachePath()
         {
             try
             {
@@ -48,8 +48,7 @@ namespace CGIServer
                 {
                     if (key != null)
                     {
-                        String path = (String)key.GetValue("ServerRoot");
-                        return path;
+                        return (String)key.GetValue("ServerRoot");
                     }
                     else
                     {
@@ -68,28 +67,27 @@ namespace CGIServer
         public static int GetMGConfigHttpPort()
         {
             // 4512 is used when the config has no HttpPort entry.
-            int nHttpPort = SystemConfig.GetValue("HttpPort", 4512);
-            return nHttpPort;
+            return SystemConfig.GetValue("HttpPort", 4512);
         }
         public static int GetHTTPPort()
         {
-            String ApachPath = GetApachPath();
-            ApachPath = ApachPath + "\\conf\\" + ConfName;
-            return GetHTTPPort(ApachPath);
+            String ApachePath = GetApachePath();
+            ApachePath = ApachePath + "\\conf\\" + ConfName;
+            return GetHTTPPort(ApachePath);
         }
         public static bool SetHTTPPort(int port)
         {
-            String ApachPath = GetApachPath();
-            ApachPath = ApachPath + "\\conf\\" + ConfName;
-            return SetHTTPPort(ApachPath, port);
+            String ApachePath = GetApachePath();
+            ApachePath = ApachePath + "\\conf\\" + ConfName;
+            return SetHTTPPort(ApachePath, port);
         }
         private static int GetHTTPPort(String path)
         {
             try
             {
-                String apachFilestr = File.ReadAllText(path);
+                String apacheFilestr = File.ReadAllText(path);
                 // No match makes the conversion throw, and -1 is returned.
-                Match match = Regex.Match(apachFilestr, ListenPattern);
+                Match match = Regex.Match(apacheFilestr, ListenPattern);
                 String strHTTPPort = match.Value.Replace("Listen", "");
                 return Convert.ToInt32(strHTTPPort);
             }
@@ -103,15 +101,15 @@ namespace CGIServer
         {
             try
             {
-                String apachFilestr = File.ReadAllText(path);
+                String apacheFilestr = File.ReadAllText(path);
                 // Replaces every such Listen line with the same port; with none the file is left
                 // as it is and false is returned.
-                if (!Regex.IsMatch(apachFilestr, ListenPattern))
+                if (!Regex.IsMatch(apacheFilestr, ListenPattern))
                 {
                     return false;
                 }
-                apachFilestr = Regex.Replace(apachFilestr, ListenPattern, String.Format("Listen {0}", port));
-                File.WriteAllText(path, apachFilestr);
+                apacheFilestr = Regex.Replace(apacheFilestr, ListenPattern, String.Format("Listen {0}", port));
+                File.WriteAllText(path, apacheFilestr);
                 return true;
             }
             catch (System.Exception)
